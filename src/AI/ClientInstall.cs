@@ -80,8 +80,7 @@ namespace AI
 
     SqlServer InitialiseSqlFromRegistry( String casebaseMachineName )
       {
-      var dbi = new InitializeSqlServer();
-      return dbi.FromRegistry( casebaseMachineName );
+      return new InitializeSqlServer().FromRegistry( casebaseMachineName );
       }
     #endregion
 
